@@ -113,7 +113,6 @@ public class ShellSettings : MonoBehaviour
             PoisonAreaSize = PoisonAreaSize + UpgradePoisonAreaSize;
             PoisonAreaDamage = PoisonAreaDamage + UpgradePoisonAreaDamage;
             PoisonAreaDuration = PoisonAreaDuration + UpgradePoisonAreaDuration;
-            PoisonAreaDuration = PoisonAreaDuration + UpgradePoisonAreaDuration;
             PoisonAreaSlowly = PoisonAreaSlowly + UpgradePoisonAreaSlowly;
             // The lightning target count is an int, so its upgrades add whole targets.
             LightMinionsDamageCount = LightMinionsDamageCount + UpgradeLightMinionsDamageCount;

@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Core.EventController.Events
+{
+    public enum GameEvent
+    {
+        PauseGame,
+        LoseGame,
+        WinGame,
+        PlayGame
+    }
+}
