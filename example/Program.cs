@@ -94,7 +94,7 @@ while ((input = Console.ReadLine()) != null)
         default: GameEventController.Raise(Enum.Parse<GameEvent>(word[0] + "Game", true)); break;
     }
     var shell = spawner.CurrentShell;
-    Console.WriteLine($"shell {shell.gameObject.name} {Show(shell.transform.position)} z {shell.transform.eulerAngles.z:0.#} Damage {shell.GetComponent<ShellSettings>().Damage}"
+    Console.WriteLine((shell == null ? "shell none" : $"shell {shell.gameObject.name} {Show(shell.transform.position)} z {shell.transform.eulerAngles.z:0.#} Damage {shell.GetComponent<ShellSettings>().Damage}")
         + (fired == null ? "" : $"; fired {Show(fired.GetComponent<Rigidbody2D>().velocity)} {(Object.Scene.Contains(fired.gameObject) ? "in scene" : "gone")}")
         + $"; '{manager.ManaText.text}'; no-miss {manager.AchivmentNoMissSpells}; special {spawner.CurrentSpecialShell}; circle {spawner.Circle.activeSelf}; lightning {line.positionCount}");
 }

@@ -48,7 +48,7 @@ public class ShellController : MonoBehaviour, IPauseable
         GameObject.Find("LightRender").GetComponent<UILineRenderer>().Clear(1);
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (InGame())
         {

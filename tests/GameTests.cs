@@ -50,21 +50,21 @@ public class GameTests
         return shell;
     }
 
-    static void Finger(float x, float y, bool held = true, bool pressed = false, int frames = 1)
+    static void Finger(float x, float y, bool held = true, bool pressed = false, int frames = 1, bool fixedStep = true)
     {
         Input.mousePosition = new Vector3(x, y);
         Input.held = held;
         Input.pressed = pressed;
         for (int i = 0; i < frames; i++)
-            Object.PlayFrame();
+            Object.PlayFrame(fixedStep);
     }
 
-    // Provides a shell, then drags it for 0.2 s towards world (4, 0).
+    // Provides a shell, then presses in a frame with no fixed step and drags for 0.2 s towards world (4, 0).
     ShellController Drag()
     {
         Object.PlayFrame();
         var shell = spawner.CurrentShell;
-        Finger(5, 1, pressed: true);
+        Finger(5, 1, pressed: true, fixedStep: false);
         Finger(9, 5, frames: 10);
         return shell;
     }
@@ -137,9 +137,10 @@ public class GameTests
         Assert.Equal(7.07f, Velocity(shell).x, 2);
         Assert.Equal("Mana:95", manager.ManaText.text);
         Assert.Equal(0, spawner.CurrentSpecialShell);
-        Assert.True(spawner.CurrentShell.CurrentShellActive);
         Assert.True(manager.AchivmentNoMissSpells);
-        Finger(5, 5, held: false, frames: 123);
+        Finger(5, 5, held: false);
+        Assert.True(spawner.CurrentShell.CurrentShellActive);
+        Finger(5, 5, held: false, frames: 122);
         Assert.Contains(shell.gameObject, Object.Scene);
         Finger(5, 5, held: false);
         Assert.DoesNotContain(shell.gameObject, Object.Scene);

@@ -52,15 +52,15 @@ namespace UnityEngine
         public static T[] FindObjectsOfType<T>() where T : Object =>
             Scene.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>().ToArray();
 
-        // Stand-in only: plays one frame of Unity's player loop.
-        public static void PlayFrame()
+        // Stand-in only: plays one frame of Unity's player loop, with or without a fixed step.
+        public static void PlayFrame(bool fixedStep = true)
         {
             var behaviours = FindObjectsOfType<MonoBehaviour>();
             foreach (var message in new[] { "Awake", "Start" })
                 foreach (var behaviour in behaviours.Where(b => !begun.Contains(b)))
                     behaviour.Call(message);
             begun.UnionWith(behaviours);
-            foreach (var message in new[] { "FixedUpdate", "Update" })
+            foreach (var message in new[] { "FixedUpdate", "Update" }.Skip(fixedStep ? 0 : 1))
                 foreach (var behaviour in behaviours)
                     behaviour.Call(message);
             Input.pressed = false;
