@@ -53,11 +53,11 @@ public class ShellController : MonoBehaviour, IPauseable
         if (InGame())
         {
             if (CurrentShellActive)
-                WorkWhitMouse();
+                WorkWithMouse();
         }
     }
 
-    private void WorkWhitMouse()
+    private void WorkWithMouse()
     {
 
         if (Input.GetMouseButton(0))
@@ -112,9 +112,9 @@ public class ShellController : MonoBehaviour, IPauseable
         }
     }
 
-    private void WorkWhitTouches()
+    private void WorkWithTouches()
     {
-        WorkWhitMouse();
+        WorkWithMouse();
     }
 
     public void DecrementManaForSpell()
