@@ -157,21 +157,19 @@ public class ShellController : MonoBehaviour, IPauseable
         // The aim point is pushed further by three more offsets, and the x difference is doubled.
         // This tilts the shell more sideways than the raw direction would.
         point = point + 3 * DeltaForVision;
-        float xpos1 = (point.x - transform.position.x);
-        xpos1 = xpos1 * 2;
+        float deltaX = (point.x - transform.position.x);
+        deltaX = deltaX * 2;
 
-        float ypos1 = (point.y - transform.position.y);
+        float deltaY = (point.y - transform.position.y);
         
         // Atan2 with both differences at zero gives no useful direction, so the rotation is reset
         // instead.
-        if (Math.Abs(xpos1) + Math.Abs(ypos1) > 0)
+        if (Math.Abs(deltaX) + Math.Abs(deltaY) > 0)
         {
-            Double quadAngle = Math.Atan2(ypos1, xpos1);
-            float angle1 = (float)quadAngle * Mathf.Rad2Deg;
             // A sprite drawn pointing up has a 0 angle at 90 degrees from Atan2, so 90 is
             // subtracted. For example, a target straight above gives 90 - 90 = 0.
-            float angle2 = angle1 - 90;
-            transform.eulerAngles = new Vector3(0, 0, angle2);
+            float angle = (float)Math.Atan2(deltaY, deltaX) * Mathf.Rad2Deg - 90;
+            transform.eulerAngles = new Vector3(0, 0, angle);
         }
         else
         {
