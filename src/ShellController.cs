@@ -107,7 +107,7 @@ public class ShellController : MonoBehaviour, IPauseable
                 EndDragingPosition = transform.position;
                 Shoot(_lastDeltaPosition);
             }
-            transform.eulerAngles = new Vector3(0, 0, 0);
+            transform.eulerAngles = Vector3.zero;
             _draging = false;
         }
     }
@@ -173,7 +173,7 @@ public class ShellController : MonoBehaviour, IPauseable
         }
         else
         {
-            transform.eulerAngles = new Vector3(0, 0, 0);
+            transform.eulerAngles = Vector3.zero;
         }
 
     }
