@@ -241,8 +241,7 @@ public class ShellController : MonoBehaviour, IPauseable
 
     public void ClearLight()
     {
-        UILineRenderer line = GameObject.FindObjectOfType<UILineRenderer>();
-        line.Clear(1);
+        GameObject.FindObjectOfType<UILineRenderer>().Clear(1);
     }
 
 
